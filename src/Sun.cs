@@ -22,7 +22,7 @@ public class Sun : MonoBehaviour {
 		// Reaching the ground while any knight remains calls ending 1.
 		if(c.name == "ground") {
 			if(FindObjectOfType<Knight>() != null) {
-				GetComponent<Logic>().Ending1();
+				this.Logic.Ending1();
 			}
 		}
 	}
