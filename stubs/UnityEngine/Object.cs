@@ -17,10 +17,6 @@ namespace UnityEngine {
 			return !(a == b);
 		}
 
-		public override string ToString() {
-			return name + " (" + GetType().FullName + ")";
-		}
-
 		public static Object Instantiate(Object original) {
 			Component part = original as Component;
 			GameObject source = part != null ? part.gameObject : (GameObject)original;
