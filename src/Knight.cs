@@ -72,9 +72,6 @@ public class Knight : MonoBehaviour {
 		
 	void Update () {
 		if(this.Logic.active) {
-			Vector3 scale = transform.localScale;
-			scale.Set(transform.localScale.x + 1, 2, 0);
-		
 			if(myactive) {
 			if(isSlow) {
 					Move(speed/5, 0, 0);
