@@ -75,11 +75,9 @@ public class Spell : MonoBehaviour {
 	
 	void Start () {
 		this.Logic = FindObjectOfType<Logic>();
-		string description = "air";
 		switch(Type) {
 			
-			case 1:
-				description = "fire-1";
+			case 1: //fire
 				
 				
 				
@@ -103,8 +101,7 @@ public class Spell : MonoBehaviour {
 			
 				break;
 			
-			case 2:
-				description = "earth";
+			case 2: //earth
 				
 				GameObject.Find("tower").GetComponent<Animation>().Play();
 			
@@ -126,8 +123,7 @@ public class Spell : MonoBehaviour {
 				
 				Destroy(gameObject);
 				return;
-			case 3:
-				description = "water";
+			case 3: //water
 				
 				
 
@@ -140,8 +136,7 @@ public class Spell : MonoBehaviour {
 			
 				break;
 				
-			case 4:
-				description = "air";
+			case 4: //air
 				
 				// Air on a fire grows it by one size and is not registered.
 				if(Room.spell != null && Room.spell.Type == 1) {
