@@ -42,9 +42,8 @@ public class Witch : MonoBehaviour {
 			// casts are fire; the rest are earth.
 			int t = Random.Range(1, 100) > 15 ? 1 : 2;
 			
-			Room TargetRoom = null;
-				// The upper bound is exclusive, so this picks one of room1 to room5.
-				TargetRoom = GameObject.Find("room" + Random.Range(1, 6)).GetComponent<Room>();
+			// The upper bound is exclusive, so this picks one of room1 to room5.
+			Room TargetRoom = GameObject.Find("room" + Random.Range(1, 6)).GetComponent<Room>();
 		
 			if(TargetRoom != null) {
 				Vector3 p = TargetRoom.transform.position;
