@@ -129,8 +129,8 @@ public class Scenes : MonoBehaviour {
 			}
 			
 			if(i == 3) {
-					foreach(Spell k in FindObjectsOfType<Spell>()) {
-						k.animation.Play("Hide");
+					foreach(Spell spell in FindObjectsOfType<Spell>()) {
+						spell.animation.Play("Hide");
 					}
 			}
 			
@@ -252,8 +252,8 @@ public class Scenes : MonoBehaviour {
 			StartCoroutine(k.Elevate(-9, 1000));
 		}
 
-		foreach(Spell k in FindObjectsOfType<Spell>()) {
-			k.animation.Play("Hide");
+		foreach(Spell spell in FindObjectsOfType<Spell>()) {
+			spell.animation.Play("Hide");
 		}
 		
 		// i is 4 here, so this hides d3.
